@@ -39,12 +39,12 @@ public class EventSpawn : MonoBehaviour
 				wait = Time.time + waitTime;				
 			}		
 		
-		else if ( i < 1 && !(wait-Time.time<waitTime)) {			
+		else if ( i < 1 && !(wait-Time.time>0)) {			
+				i+= Time.deltaTime*rate;
 				if(!coOrd)
 					transform.position=Vector3.Lerp(startpos,endPos.position,i);
 				else
 					transform.position=Vector3.Lerp(startpos,endCord,i);
-				i+= Time.deltaTime*rate;
 		}
 		
 		// The object is not hidden again after arrival, since it no longer sits at startpos.
