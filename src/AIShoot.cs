@@ -7,8 +7,6 @@ public class AIShoot : RAIN.Action.RAINAction
 {
 	public AIShoot ()
 	{
-	}
-	public override void newclass(){
 		actionName = "AIShoot";
 	}
 	

@@ -1,5 +1,5 @@
 // Stand-in for the RAIN AI package: the types the scripts' action uses. The package's behaviour
-// tree makes the action (its constructor names it through newclass), then calls Start, Execute, Stop.
+// tree makes the action (its constructor sets actionName), then calls Start, Execute, Stop.
 using UnityEngine;
 
 namespace RAIN.Core
@@ -18,11 +18,6 @@ namespace RAIN.Action
 	{
 		public enum ActionResult { RUNNING, SUCCESS, FAILURE }
 		public string actionName;
-		public RAINAction ()
-		{
-			newclass();
-		}
-		public virtual void newclass () { }
 		public virtual void Start (RAIN.Core.AI ai) { }
 		public abstract ActionResult Execute (RAIN.Core.AI ai);
 		public virtual void Stop (RAIN.Core.AI ai) { }
