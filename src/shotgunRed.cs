@@ -15,11 +15,10 @@ public class shotgunRed : MonoBehaviour
 		
 		// Only layers 0 and 8 are tested.
 		var mask = (1<<0) | (1<<8);                
-		RaycastHit[] hits = null;           
 		var ray = cam.camera.ScreenPointToRay(new Vector2(Screen.width / 2,Screen.height / 2));// creates ray based on centered crosshair location               
               
 		// A sphere of radius 1.7 is swept up to 55 units from the screen centre.
-		hits = Physics.SphereCastAll( ray,1.7F, 55, mask );
+		var hits = Physics.SphereCastAll( ray,1.7F, 55, mask );
 												
 		// Orders hits nearest first; the colour depends only on whether any hit exists.
 		System.Array.Sort(hits, Comparison);
@@ -37,9 +36,7 @@ public class shotgunRed : MonoBehaviour
 	
 	public virtual int Comparison(RaycastHit x, RaycastHit y)
 	{
-		var distanceX = x.distance;
-		var distanceY = y.distance;
-		return distanceX.CompareTo(distanceY);
+		return x.distance.CompareTo(y.distance);
 	}
 	
 	public virtual void Main()
